@@ -40,7 +40,7 @@ namespace PlayerSpawnApart
         private void Update()
         {
             // Logs the local player's position so coordinates can be copied into the spawn file.
-            if (Input.GetKeyDown(KeyCode.X))
+            if (Input.GetKeyDown(KeyCode.X) && PlayerManager.GetLocalPlayerAgent() != null)
             {
                 Debug.Log("\nX:" + PlayerManager.GetLocalPlayerAgent().Position.x + "\nY:" + PlayerManager.GetLocalPlayerAgent().Position.y + "\nZ:" + PlayerManager.GetLocalPlayerAgent().Position.z);
             }
