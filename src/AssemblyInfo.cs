@@ -1,20 +1,6 @@
-global using System;
-global using System.Collections;
-global using System.Collections.Generic;
-global using System.IO;
-global using System.Linq;
-global using System.Text;
-global using System.Threading.Tasks;
-global using UnityEngine;
-global using BepInEx;
-global using Player;
-global using GameData;
-global using SNetwork;
-global using Agents;
-global using ChainedPuzzles;
-global using Localization;
-global using LevelGeneration;
-global using Globals;
-global using SteamworksNative;
-global using Object = UnityEngine.Object;
-global using Random = System.Random;
+using System.Reflection;
+
+[assembly: AssemblyTitle("PlayerSpawnApart")]
+[assembly: AssemblyDescription("An Implementation of Sam Rowe's PlayerSpawnApart for IL2CPP.")]
+[assembly: AssemblyVersion("1.0.0")]
+[assembly: AssemblyFileVersion("1.0.0")]
