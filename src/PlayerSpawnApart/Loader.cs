@@ -27,7 +27,7 @@ namespace PlayerSpawnApart
             };
 
             // Creates the folder ReadData looks in, so users have a place to drop SpawnData.json.
-            System.IO.Directory.CreateDirectory(Path.Combine(ConfigManager.CustomPath, MODNAME));
+            Directory.CreateDirectory(Path.Combine(ConfigManager.CustomPath, MODNAME));
             Log.LogInfo($"Plugin {MODNAME} Loaded! :)");
         }
 
@@ -98,13 +98,12 @@ namespace PlayerSpawnApart
         }
         static private List<PlayerSpawnData>? ReadData()
         {
-            string path = Path.Combine(ConfigManager.CustomPath, "PlayerSpawnApart", "SpawnData.json");
+            string path = Path.Combine(ConfigManager.CustomPath, Loader.MODNAME, "SpawnData.json");
             if (!File.Exists(path))
             {
                 return null;
             }
-            var read = GTFO.API.JSON.JsonSerializer.Deserialize<List<PlayerSpawnData>>(File.ReadAllText(path));
-            return read;
+            return GTFO.API.JSON.JsonSerializer.Deserialize<List<PlayerSpawnData>>(File.ReadAllText(path));
         }
 
     }
